@@ -1,5 +1,6 @@
 using Vector.Networkinterfaces.ConfigData;
 using Vector.Networkinterfaces.vXXmodel;
+using Device = Vector.Networkinterfaces.ConfigData.Device;
 
 namespace Vector.Networkinterfaces.vTSConfig.Model
 {

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using Vector.Networkinterfaces.ConfigData.Timesynchronisation;
 using Vector.Networkinterfaces.ConfigData.Device;
 using Vector.Networkinterfaces.ConfigData.Ieee1588;
+using Config = Vector.Networkinterfaces.ConfigData.Device.Config;
 
 namespace Vector.Networkinterfaces.vTSConfig.ViewModel.PropertyGrid
 {
