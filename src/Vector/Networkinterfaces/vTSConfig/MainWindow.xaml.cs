@@ -52,6 +52,14 @@ namespace Vector.Networkinterfaces.vTSConfig
         }
 
         /// <summary>
+        /// A value the user entered in the grid marks the configuration modified.
+        /// </summary>
+        private void propGrid_PropertyValueChanged(object sender, System.EventArgs e)
+        {
+            (propGrid.DataContext as vTSConfig.ViewModel.PropertyGrid.DataContext).Modified();
+        }
+
+        /// <summary>
         /// Derives visibility from the device style: the plain Visibility setter gives the default,
         /// each DataTrigger setter gives an override keyed by the trigger value. Without the style
         /// nothing is collapsed.
