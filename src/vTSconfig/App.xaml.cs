@@ -136,8 +136,7 @@ namespace vTSconfig
                         catch (ConfigurationVersionException)
                         {
                             // Not fatal: the message is shown and startup falls back to defaults,
-                            // but no window is opened on this path, so the process keeps running
-                            // without a UI.
+                            // which the main window then shows, also with --flash.
                             ApplicationExit.ShowErrorMsgBox(8, null);
                             try
                             {
@@ -147,7 +146,8 @@ namespace vTSconfig
                             {
                                 ApplicationExit.ErrorExit(7, ee, o.Flash);
                             }
-
+                            configurationStatusHandler.Status = StatusModelProvider.ConfigurationStatus.LOAD_DEFAULT;
+                            new MainWindow().Show();
                         }
                         catch (System.TimeoutException e)
                         {

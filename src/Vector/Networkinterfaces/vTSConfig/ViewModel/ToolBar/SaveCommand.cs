@@ -53,10 +53,14 @@ namespace Vector.Networkinterfaces.vTSConfig.ViewModel.ToolBar
                     };
 
                     bool? result = dialog.ShowDialog();
-                    // A cancelled dialog writes nothing, yet the status below still becomes SAVED.
+                    // A cancelled dialog writes nothing and leaves the status as it is.
                     if (result == true && dialog.FileName != "")
                     {
                         statusConfigurationProvider.Model.Save(dialog.FileName);
+                    }
+                    else
+                    {
+                        return;
                     }
                 }
 
