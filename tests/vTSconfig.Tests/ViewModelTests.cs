@@ -86,12 +86,18 @@ namespace Vector.Networkinterfaces.vTSConfig.Tests
         {
             using (new DeviceFolder("{}"))
             {
-                // The trigger names of a view file, read as MainWindow reads the GridDeviceStyle.
-                Dictionary<string, bool> collapsed = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceView", "SwSync.xaml"))
-                    .Descendants().Where(e => e.Name.LocalName == "DataTrigger").ToDictionary(e => (string)e.Attribute("Value"), e => false);
+                // The names that the views' GridDeviceStyle triggers show are properties of the grid.
                 DataObject grid = new DataObject(Loaded().Configuration, "VN1630");
-                Assert.All(collapsed.Keys, name => Assert.NotNull(TypeDescriptor.GetProperties(grid)[name]));
+                string views = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceView");
+                Func<string, Dictionary<string, bool>> shown = file => XDocument.Load(file)
+                    .Descendants().Where(e => e.Name.LocalName == "DataTrigger").ToDictionary(e => (string)e.Attribute("Value"), e => false);
+                Assert.Equal(11, Directory.GetFiles(views, "*.xaml").Length);
+                foreach (string file in Directory.GetFiles(views, "*.xaml"))
+                {
+                    Assert.All(shown(file).Keys, name => Assert.NotNull(TypeDescriptor.GetProperties(grid)[name]));
+                }
 
+                Dictionary<string, bool> collapsed = shown(Path.Combine(views, "SwSync.xaml"));
                 IList<IDataModel> categories = new DataFactory(collapsed, true).GetDataModels(grid);
                 Assert.Equal(new[] { "Device Type", "Clock Configuration", "Protocol Mode", "Host Synchronization" }, categories.Select(c => c.Name));
 
