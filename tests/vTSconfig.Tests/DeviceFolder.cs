@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using Newtonsoft.Json.Linq;
+using Vector.Networkinterfaces.vTSConfig.Model;
+using Vector.Networkinterfaces.vXXmodel;
 using Xunit;
 
 // XL_DEVICES is one setting for the whole process.
@@ -34,6 +36,16 @@ namespace Vector.Networkinterfaces.vTSConfig.Tests
         {
             get { return JObject.Parse(File.ReadAllText(System.IO.Path.Combine(Path, "VN1630.json"))); }
             set { File.WriteAllText(System.IO.Path.Combine(Path, "VN1630.json"), value.ToString()); }
+        }
+
+        /// <summary>
+        /// The start as App joins it: the device, then its defaults.
+        /// </summary>
+        public static DeviceConfiguration Start(string identity = "/device:VN1630/hwindex:0")
+        {
+            DeviceConfiguration configuration = new DeviceConfiguration(new XLAPIDevice(identity, false, false, null), null);
+            configuration.LoadDefault();
+            return configuration;
         }
 
         public void Dispose()

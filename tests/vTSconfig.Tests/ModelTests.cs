@@ -18,13 +18,6 @@ namespace Vector.Networkinterfaces.vTSConfig.Tests
         const string DeviceConfig = @"{ 'Header': { 'Version': '1.3' }, 'Ethernet': { 'Speed': 'Auto' },
             'TimeSynchronisation': { 'ClockConfiguration': [ { 'JumpThreshFwd': 7, 'HwSyncCfg': { 'ProtMode': 'HwMaster', 'CycleTimeMs': 50 } } ] } }";
 
-        static DeviceConfiguration Start(string identity = "/device:VN1630/hwindex:0")
-        {
-            DeviceConfiguration configuration = new DeviceConfiguration(new XLAPIDevice(identity, false, false, null), null);
-            configuration.LoadDefault();
-            return configuration;
-        }
-
         [Fact]
         public void CommandLineNeedsIdentityAndOneRemoteOption()
         {
@@ -60,7 +53,7 @@ namespace Vector.Networkinterfaces.vTSConfig.Tests
         {
             using (DeviceFolder folder = new DeviceFolder(DeviceConfig))
             {
-                DeviceConfiguration configuration = Start();
+                DeviceConfiguration configuration = DeviceFolder.Start();
                 configuration.Load(null);
 
                 ClockConfiguration clock = configuration.Configuration.TimeSynchronisation.ClockConfiguration[0];
@@ -85,7 +78,7 @@ namespace Vector.Networkinterfaces.vTSConfig.Tests
         {
             using (DeviceFolder folder = new DeviceFolder(DeviceConfig.Replace("1.3", "2.0")))
             {
-                DeviceConfiguration configuration = Start();
+                DeviceConfiguration configuration = DeviceFolder.Start();
                 Assert.Throws<ConfigurationVersionException>(() => configuration.Load(null));
                 configuration.LoadDefault();
                 Assert.Equal(500u, configuration.Configuration.TimeSynchronisation.ClockConfiguration[0].JumpThreshFwd);
@@ -98,12 +91,12 @@ namespace Vector.Networkinterfaces.vTSConfig.Tests
             using (DeviceFolder folder = new DeviceFolder(DeviceConfig))
             {
                 string file = Path.Combine(folder.Path, "VN1630_1000_20001.json");
-                DeviceConfiguration exported = Start("/device:VN1630/article:1000/serial:20001");
+                DeviceConfiguration exported = DeviceFolder.Start("/device:VN1630/article:1000/serial:20001");
                 exported.Load(null);
                 new DataObject(exported.Configuration, "VN1630").SwSyncCfg_CycleTimeMs = 250;
                 exported.Save(file);
 
-                DeviceConfiguration imported = Start("/device:VN1630/article:1000/serial:20001");
+                DeviceConfiguration imported = DeviceFolder.Start("/device:VN1630/article:1000/serial:20001");
                 imported.Load(file);
                 DataObject grid = new DataObject(imported.Configuration, "VN1630");
                 Assert.Equal(250u, grid.SwSyncCfg_CycleTimeMs);
@@ -117,7 +110,7 @@ namespace Vector.Networkinterfaces.vTSConfig.Tests
         {
             using (DeviceFolder folder = new DeviceFolder(DeviceConfig))
             {
-                DeviceConfiguration configuration = Start();
+                DeviceConfiguration configuration = DeviceFolder.Start();
                 configuration.Load(null);
                 DataObject grid = new DataObject(configuration.Configuration, "VN1630");
                 grid.Ieee1588_Port_PortProtMode = Vector.Networkinterfaces.ConfigData.Ieee1588.ProtocolModeIeee1588Port.MasterOnly;

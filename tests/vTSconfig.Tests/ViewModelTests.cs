@@ -9,7 +9,6 @@ using Vector.Networkinterfaces.ConfigData.Ieee1588;
 using Vector.Networkinterfaces.ConfigData.Timesynchronisation;
 using Vector.Networkinterfaces.vTSConfig.Model;
 using Vector.Networkinterfaces.vTSConfig.ViewModel.PropertyGrid;
-using Vector.Networkinterfaces.vXXmodel;
 using Xunit;
 
 namespace Vector.Networkinterfaces.vTSConfig.Tests
@@ -20,19 +19,12 @@ namespace Vector.Networkinterfaces.vTSConfig.Tests
     /// </summary>
     public class ViewModelTests
     {
-        static DeviceConfiguration Loaded()
-        {
-            DeviceConfiguration configuration = new DeviceConfiguration(new XLAPIDevice("/device:VN1630/hwindex:0", false, false, null), null);
-            configuration.LoadDefault();
-            return configuration;
-        }
-
         [Fact]
         public void ProtocolModesKeepOneSlaveSource()
         {
             using (new DeviceFolder("{}"))
             {
-                ConfigData.Device.Config config = Loaded().Configuration;
+                ConfigData.Device.Config config = DeviceFolder.Start().Configuration;
                 DataObject grid = new DataObject(config, "VN1630");
                 List<string> notified = new List<string>();
                 grid.PropertyChanged += (s, e) => notified.Add(e.PropertyName);
@@ -59,7 +51,7 @@ namespace Vector.Networkinterfaces.vTSConfig.Tests
                 Assert.Equal(ProtocolModeIeee1588Port.Off, grid.Ieee1588_Port_PortProtMode);
 
                 // On "vxlapinic" a PTP master stays beside a pulse-generating HW-sync slave.
-                DataObject nic = new DataObject(Loaded().Configuration, "VxlApiNic");
+                DataObject nic = new DataObject(DeviceFolder.Start().Configuration, "VxlApiNic");
                 nic.Ieee1588_Port_PortProtMode = ProtocolModeIeee1588Port.MasterOnly;
                 nic.HwSyncCfg_ProtMode = ProtocolModeHwSync.HwSlave;
                 Assert.True(nic.HwSyncCfg_IsPulseGenerator);
@@ -72,7 +64,7 @@ namespace Vector.Networkinterfaces.vTSConfig.Tests
         {
             using (new DeviceFolder("{}"))
             {
-                DataObject grid = new DataObject(Loaded().Configuration, "VN1630");
+                DataObject grid = new DataObject(DeviceFolder.Start().Configuration, "VN1630");
                 Assert.Equal(1u, grid.Ieee1588_Port_ConnectorId);
                 grid.Ieee1588_Port_ConnectorId = 3;
                 Assert.Equal(3u, grid.Ieee1588_Port_ConnectorId);
@@ -87,7 +79,7 @@ namespace Vector.Networkinterfaces.vTSConfig.Tests
             using (new DeviceFolder("{}"))
             {
                 // The names that the views' GridDeviceStyle triggers show are properties of the grid.
-                DataObject grid = new DataObject(Loaded().Configuration, "VN1630");
+                DataObject grid = new DataObject(DeviceFolder.Start().Configuration, "VN1630");
                 string views = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DeviceView");
                 Func<string, Dictionary<string, bool>> shown = file => XDocument.Load(file)
                     .Descendants().Where(e => e.Name.LocalName == "DataTrigger").ToDictionary(e => (string)e.Attribute("Value"), e => false);
@@ -119,17 +111,17 @@ namespace Vector.Networkinterfaces.vTSConfig.Tests
         {
             using (new DeviceFolder("{}"))
             {
-                StatusModelProvider status = new StatusModelProvider(Loaded(), new CommandLineOptions());
+                StatusModelProvider status = new StatusModelProvider(DeviceFolder.Start(), new CommandLineOptions());
                 Assert.Equal(StatusModelProvider.ConfigurationStatus.LOAD_DEVICE, status.Status);
-                Assert.Equal(StatusModelProvider.ConfigurationStatus.LOAD_FILE, new StatusModelProvider(Loaded(), new CommandLineOptions { Import = true }).Status);
-                Assert.Equal(StatusModelProvider.ConfigurationStatus.LOAD_DEFAULT, new StatusModelProvider(Loaded(), new CommandLineOptions { Import = true, Factory = true }).Status);
+                Assert.Equal(StatusModelProvider.ConfigurationStatus.LOAD_FILE, new StatusModelProvider(DeviceFolder.Start(), new CommandLineOptions { Import = true }).Status);
+                Assert.Equal(StatusModelProvider.ConfigurationStatus.LOAD_DEFAULT, new StatusModelProvider(DeviceFolder.Start(), new CommandLineOptions { Import = true, Factory = true }).Status);
 
                 ViewModel.StatusBar.DataContext bar = new ViewModel.StatusBar.DataContext(status);
                 ViewModel.PropertyGrid.DataContext grid = new ViewModel.PropertyGrid.DataContext(status, false, new Dictionary<string, bool>());
                 Assert.Equal("Load from device", bar.StatusText);
                 // A command subscribes to the status, whose changes then reach WPF's CommandManager:
                 // each command here is made after the last change of its status.
-                Assert.False(new ViewModel.ToolBar.SaveCommand(new StatusModelProvider(Loaded(), new CommandLineOptions())).CanExecute(null));
+                Assert.False(new ViewModel.ToolBar.SaveCommand(new StatusModelProvider(DeviceFolder.Start(), new CommandLineOptions())).CanExecute(null));
 
                 DataObject shown = grid.DataObject;
                 grid.Modified();
@@ -145,7 +137,7 @@ namespace Vector.Networkinterfaces.vTSConfig.Tests
         {
             using (new DeviceFolder("{}"))
             {
-                StatusModelProvider status = new StatusModelProvider(Loaded(), new CommandLineOptions());
+                StatusModelProvider status = new StatusModelProvider(DeviceFolder.Start(), new CommandLineOptions());
                 ViewModel.PropertyGrid.DataContext grid = new ViewModel.PropertyGrid.DataContext(status, false, new Dictionary<string, bool>());
                 DataObject shown = grid.DataObject;
                 status.Model.LoadDefault();
