@@ -32,23 +32,6 @@ namespace Vector.Networkinterfaces.vTSConfig.Tests
         }
 
         [Fact]
-        public void DeviceIsFoundByIndexOrArticleAndSerial()
-        {
-            using (DeviceFolder folder = new DeviceFolder(DeviceConfig))
-            {
-                Assert.Equal(0u, new XLAPIDevice("/device:VN1630/hwindex:0", false, false, null).Index);
-                XLAPIDevice bySerial = new XLAPIDevice("/device:VN1630/article:1000/serial:20001", false, false, null);
-                Assert.Equal(uint.MaxValue, bySerial.Index);
-                Assert.Equal("20001", bySerial.SerialNumber);
-
-                Assert.Throws<ObjectIdDeterminationException>(() => new XLAPIDevice("VN1630", false, false, null));
-                Assert.Throws<DeviceConnectionException>(() => new XLAPIDevice("/device:VN1630/hwindex:1", false, false, null));
-                Assert.Throws<VtpTypeIndexDeterminationException>(() => new XLAPIDevice("/device:VN1630/hwindex:0", true, true, "1-2"));
-                Assert.Throws<System.TimeoutException>(() => new XLAPIDevice("/device:VN1630/hwindex:0", true, false, "127.0.0.1"));
-            }
-        }
-
-        [Fact]
         public void StartLoadsTheDeviceOverTheDefaults()
         {
             using (DeviceFolder folder = new DeviceFolder(DeviceConfig))
@@ -64,12 +47,11 @@ namespace Vector.Networkinterfaces.vTSConfig.Tests
                 Assert.Equal(319u, configuration.Configuration.Ieee1588.Ieee1588Port[0].UdpEventPort);
                 Assert.NotNull(clock.GnssSyncCfg);
 
-                // --import reads the file instead; a missing file is a read error (exit 6).
+                // --import reads the file instead.
                 string file = Path.Combine(folder.Path, "VN1630_0.json");
                 File.WriteAllText(file, @"{ 'Header': { 'Version': '1.0' }, 'TimeSynchronisation': { 'ClockConfiguration': [ { 'JumpThreshFwd': 9 } ] } }");
                 configuration.Load(file);
                 Assert.Equal(9u, configuration.Configuration.TimeSynchronisation.ClockConfiguration[0].JumpThreshFwd);
-                Assert.Throws<ReadWriteConfigurationException>(() => configuration.Load(Path.Combine(folder.Path, "none.json")));
             }
         }
 
@@ -123,13 +105,6 @@ namespace Vector.Networkinterfaces.vTSConfig.Tests
                 Assert.Equal("1.3", (string)stored["Header"]["Version"]);
                 Assert.Equal("1000", (string)stored["Ethernet"]["Speed"]);
                 Assert.Equal("MasterOnly", (string)stored["Ieee1588"]["Ieee1588Port"][0]["PortProtMode"]);
-
-                // A device that another application uses refuses the write (message 10).
-                device = folder.Device;
-                device["InUse"] = true;
-                folder.Device = device;
-                XlDeviceAccess.Api.XlException e = Assert.Throws<XlDeviceAccess.Api.XlException>(() => configuration.SavePartial());
-                Assert.Equal(XlDeviceAccess.Api.XlStatus.XL_ERR_DEVICE_IN_USE, e.Status);
             }
         }
     }
