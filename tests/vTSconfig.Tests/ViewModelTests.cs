@@ -103,6 +103,8 @@ namespace Vector.Networkinterfaces.vTSConfig.Tests
                 ITypeDescriptorContext context = (ITypeDescriptorContext)mode;
                 Assert.Equal("Off", mode.Converter.ConvertToString(context, mode.Value));
                 Assert.Equal("HwSlave", mode.Converter.ConvertFrom(context, null, "Slave"));
+                // A text that is no label, such as a member name, is parsed as the enum.
+                Assert.Equal(ProtocolModeHwSync.HwMaster, mode.Converter.ConvertFrom(context, null, "HwMaster"));
             }
         }
 

@@ -33,7 +33,7 @@ namespace Vector.Networkinterfaces.vTSConfig
                 {
                     // Each view file is parsed at runtime and merged in list order; any read or
                     // parse failure ends the program with code 5.
-                    Application.Current.Resources.MergedDictionaries.Add(System.Windows.Markup.XamlReader.Parse(new System.IO.StreamReader(file).ReadToEnd()) as ResourceDictionary);
+                    Application.Current.Resources.MergedDictionaries.Add(System.Windows.Markup.XamlReader.Parse(System.IO.File.ReadAllText(file)) as ResourceDictionary);
                 }
                 catch (System.Exception e) { ApplicationExit.ErrorExit(5, e); }
             }

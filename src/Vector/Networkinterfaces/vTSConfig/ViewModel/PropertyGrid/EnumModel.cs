@@ -42,13 +42,13 @@ namespace Vector.Networkinterfaces.vTSConfig.ViewModel.PropertyGrid
 
         /// <summary>
         /// Maps a label back to the enum member name; the grid's converter is expected to parse
-        /// that name. A label not in the table returns an empty string.
+        /// that name. A text that is no label in the table falls back to the standard enum parsing.
         /// </summary>
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
             try
             {
-                string backup = "";
+                string backup = null;
                 foreach (KeyValuePair<string, string> pair in DataObject.Enums[context.PropertyDescriptor.Name])
                 {
                     if (pair.Value == value.ToString())
@@ -58,7 +58,7 @@ namespace Vector.Networkinterfaces.vTSConfig.ViewModel.PropertyGrid
                     }
                 }
 
-                return backup;
+                return backup ?? base.ConvertFrom(context, culture, value);
             }
             catch
             {
