@@ -144,7 +144,6 @@ namespace Vector.Networkinterfaces.vTSConfig.ViewModel.PropertyGrid
             get { return Model.TimeSynchronisation.ClockConfiguration[0].HwSyncCfg.ProtMode; }
             set
             {
-                var currentValue = Model.TimeSynchronisation.ClockConfiguration[0].HwSyncCfg.ProtMode;
                 Model.TimeSynchronisation.ClockConfiguration[0].HwSyncCfg.ProtMode = value;
                 // Pulse generation follows master mode: on for HwMaster, off otherwise, except as
                 // overridden below.
@@ -156,7 +155,7 @@ namespace Vector.Networkinterfaces.vTSConfig.ViewModel.PropertyGrid
                     // DeviceType is compared case-insensitively; for "vxlapinic" a PTP master may
                     // stay alongside a HW-sync slave.
                     if (DeviceType.ToLower() != "vxlapinic")
-                        CheckMasterOnly_Ieee1588_Port_ProtMode();
+                        CheckMasterOnly_Ieee1588_Port_PortProtMode();
                     // On "vxlapinic" a HW-sync slave still generates pulses.
                     if (DeviceType.ToLower() == "vxlapinic") HwSyncCfg_IsPulseGenerator = true;
                 }
@@ -221,7 +220,7 @@ namespace Vector.Networkinterfaces.vTSConfig.ViewModel.PropertyGrid
                     CheckSlave_Ieee1588_Port_PortProtMode();
                     CheckSlave_HwSyncCfg_ProtMode();
                     CheckMaster_HwSyncCfg_ProtMode();
-                    CheckMasterOnly_Ieee1588_Port_ProtMode();
+                    CheckMasterOnly_Ieee1588_Port_PortProtMode();
                 }
             }
         }
@@ -372,7 +371,7 @@ namespace Vector.Networkinterfaces.vTSConfig.ViewModel.PropertyGrid
             // and entering 3 stores 2.
             get { return Model.Ieee1588.Ieee1588Port[0].PortID + 1; }
             // Entering 0 stores 0, the same as entering 1.
-            set { Model.Ieee1588.Ieee1588Port[0].PortID = (uint)(value > 0 ? (int)(value - 1) : 0); }
+            set { Model.Ieee1588.Ieee1588Port[0].PortID = value > 0 ? value - 1 : 0; }
         }
 
         [Category("Ieee1588 Configuration")]
@@ -507,7 +506,7 @@ namespace Vector.Networkinterfaces.vTSConfig.ViewModel.PropertyGrid
                 NotifyPropertyChanged("HwSyncCfg_ProtMode");
             }
         }
-        private void CheckMasterOnly_Ieee1588_Port_ProtMode()
+        private void CheckMasterOnly_Ieee1588_Port_PortProtMode()
         {
             if (Ieee1588_Port_PortProtMode == ProtocolModeIeee1588Port.MasterOnly)
             {
