@@ -16,7 +16,7 @@ namespace vTSconfig
     /// </summary>
     public partial class App : Application
     {
-        public StatusModelProvider configurationStatusHandler = null;
+        public StatusModelProvider statusModelProvider = null;
 
         public List<string> ResourceFiles { get; set; }
 
@@ -70,10 +70,10 @@ namespace vTSconfig
                             // Common.xaml is always merged first, so the device view added next
                             // can override its styles.
                             ResourceFiles.Add(apppath + "\\DeviceView\\Common.xaml");
-                            string devicename;
-                            if (DevViews.TryGetValue(configuration.Device.Name.Replace("_", "").Replace(" ", "").ToUpper(), out devicename))
+                            string viewname;
+                            if (DevViews.TryGetValue(configuration.Device.Name.Replace("_", "").Replace(" ", "").ToUpper(), out viewname))
                             {
-                                ResourceFiles.Add(apppath + "\\DeviceView\\" + devicename + (o.Professional ? "Pro" : "") + ".xaml");
+                                ResourceFiles.Add(apppath + "\\DeviceView\\" + viewname + (o.Professional ? "Pro" : "") + ".xaml");
                             }
                             else
                             {
@@ -85,7 +85,7 @@ namespace vTSconfig
 
                             // Must exist before any load or window creation; MainWindow and every
                             // view model read the model through this provider.
-                            configurationStatusHandler = new StatusModelProvider(configuration, o);
+                            statusModelProvider = new StatusModelProvider(configuration, o);
 
                             // Defaults are loaded first so a device or file load only has to
                             // overlay them, and a version error below still leaves a usable
@@ -146,7 +146,7 @@ namespace vTSconfig
                             {
                                 ApplicationExit.ErrorExit(7, ee, o.Flash);
                             }
-                            configurationStatusHandler.Status = StatusModelProvider.ConfigurationStatus.LOAD_DEFAULT;
+                            statusModelProvider.Status = StatusModelProvider.ConfigurationStatus.LOAD_DEFAULT;
                             new MainWindow().Show();
                         }
                         catch (System.TimeoutException e)

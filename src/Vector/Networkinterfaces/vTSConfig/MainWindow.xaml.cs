@@ -16,7 +16,7 @@ namespace Vector.Networkinterfaces.vTSConfig
         {
             get
             {
-                return "[" + (Application.Current as vTSconfig.App).configurationStatusHandler.Model.Device.Name + "] - " + "Time sync device configuration";
+                return "[" + (Application.Current as vTSconfig.App).statusModelProvider.Model.Device.Name + "] - " + "Time sync device configuration";
             }
         }
 
@@ -41,7 +41,7 @@ namespace Vector.Networkinterfaces.vTSConfig
             // Must run after the merges, since it reads GridDeviceStyle from the merged resources.
             CalculatePropGridVisibility(out collapsed_default, out collapsed);
 
-            StatusModelProvider c = (Application.Current as vTSconfig.App).configurationStatusHandler;
+            StatusModelProvider c = (Application.Current as vTSconfig.App).statusModelProvider;
             toolBar.DataContext = new vTSConfig.ViewModel.ToolBar.DataContext(c);
             statusBar.DataContext = new vTSConfig.ViewModel.StatusBar.DataContext(c);
             this.propGrid.DataContext = new vTSConfig.ViewModel.PropertyGrid.DataContext(c, collapsed_default, collapsed);

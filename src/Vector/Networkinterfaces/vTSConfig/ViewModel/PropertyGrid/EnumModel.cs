@@ -48,17 +48,17 @@ namespace Vector.Networkinterfaces.vTSConfig.ViewModel.PropertyGrid
         {
             try
             {
-                string backup = null;
+                string memberName = null;
                 foreach (KeyValuePair<string, string> pair in DataObject.Enums[context.PropertyDescriptor.Name])
                 {
                     if (pair.Value == value.ToString())
                     {
-                        backup = pair.Key;
+                        memberName = pair.Key;
                         break;
                     }
                 }
 
-                return backup ?? base.ConvertFrom(context, culture, value);
+                return memberName ?? base.ConvertFrom(context, culture, value);
             }
             catch
             {

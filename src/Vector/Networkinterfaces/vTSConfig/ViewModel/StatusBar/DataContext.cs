@@ -17,8 +17,8 @@ namespace Vector.Networkinterfaces.vTSConfig.ViewModel.StatusBar
 
         public string StatusText
         {
-            get { return (string)GetValue(InputProperty); }
-            set { SetValue(InputProperty, value); }
+            get { return (string)GetValue(StatusTextProperty); }
+            set { SetValue(StatusTextProperty, value); }
         }
 
         public DataContext(StatusModelProvider s)
@@ -66,7 +66,7 @@ namespace Vector.Networkinterfaces.vTSConfig.ViewModel.StatusBar
         /// Registered under "StatusText" so the XAML binding updates through the dependency
         /// property.
         /// </summary>
-        public static readonly DependencyProperty InputProperty = DependencyProperty.Register("StatusText", typeof(string),
+        public static readonly DependencyProperty StatusTextProperty = DependencyProperty.Register("StatusText", typeof(string),
             typeof(DataContext), new PropertyMetadata("0"));
     }
 }
