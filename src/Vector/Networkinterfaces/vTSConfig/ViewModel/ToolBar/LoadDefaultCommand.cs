@@ -17,7 +17,7 @@ namespace Vector.Networkinterfaces.vTSConfig.ViewModel.ToolBar
             StatusModelProvider.ConfigurationStatus s = statusConfigurationProvider.Status;
             // Disabled while defaults or factory settings are already shown, so the grid is not
             // rebuilt for nothing.
-            return (s == StatusModelProvider.ConfigurationStatus.LOAD_DEFAULT || s == StatusModelProvider.ConfigurationStatus.LOAD_FACTORY_SETTINGS) ? false : true;
+            return s != StatusModelProvider.ConfigurationStatus.LOAD_DEFAULT && s != StatusModelProvider.ConfigurationStatus.LOAD_FACTORY_SETTINGS;
         }
 
         public void Execute(object parameter)

@@ -68,14 +68,13 @@ namespace Vector.Networkinterfaces.vTSConfig.ViewModel.ToolBar
                 // and Save stays enabled.
                 statusConfigurationProvider.Status = StatusModelProvider.ConfigurationStatus.SAVED;
             }
-            catch (Exception e) when (e is XlException)
+            catch (XlException e)
             {
-                XlException exception = (e as XlException);
-                if (exception.Status == XlStatus.XL_ERR_DEVICE_IN_USE)
+                if (e.Status == XlStatus.XL_ERR_DEVICE_IN_USE)
                 {
                     ApplicationExit.ShowErrorMsgBox(10, e);
                 }
-                else if ((int)exception.Status == 208)
+                else if ((int)e.Status == 208)
                 {
                     // Status 208 maps to message 11: activation failed and the fallback
                     // configuration was loaded.
@@ -86,7 +85,7 @@ namespace Vector.Networkinterfaces.vTSConfig.ViewModel.ToolBar
                     ApplicationExit.ShowErrorMsgBox(9, e);
                 }
             }
-            catch (Exception e) when (e is DeviceConnectionException)
+            catch (DeviceConnectionException e)
             {
                 ApplicationExit.ShowErrorMsgBox(3, e);
             }
